@@ -52,4 +52,68 @@ namespace QuadaVio.BAL
         public int MonthAppointsCount { get; set; }
 
     }
+
+    /// <summary>
+    /// Doctor registration row for the pending list and the report. The properties keep the order
+    /// of CommonHelper's mapping, so FilePath1 is the 14th column (cell 13) of a bound grid.
+    /// </summary>
+    public class BAL_DoctorRegInfo
+    {
+        public long DoctorId { get; set; }
+        public string Name { get; set; }
+        public string Gender { get; set; }
+        public string DOB { get; set; }
+        public string Address { get; set; }
+        public string Location { get; set; }
+        public string Country { get; set; }
+        public string Experience { get; set; }
+        public string Fecility { get; set; }
+        public string Speciality { get; set; }
+        public string MCDNNo { get; set; }
+        public string MobileNo { get; set; }
+        public string EmailId { get; set; }
+        public string FilePath1 { get; set; }
+        public string FilePath2 { get; set; }
+        public string FilePath3 { get; set; }
+        public string RegisterDate { get; set; }
+    }
+
+    /// <summary>
+    /// Patient registration row for the report.
+    /// </summary>
+    public class BAL_PatientRegInfo
+    {
+        public long PatientId { get; set; }
+        public string Name { get; set; }
+        public string Gender { get; set; }
+        public string DOB { get; set; }
+        public string Address { get; set; }
+        public string Location { get; set; }
+        public string Country { get; set; }
+        public string MobileNo { get; set; }
+        public string EmailId { get; set; }
+        public string BloodGroup { get; set; }
+        public string Height { get; set; }
+        public string Weight { get; set; }
+        public string HIVStatus { get; set; }
+        public string RegisterDate { get; set; }
+    }
+
+    /// <summary>
+    /// Herbal professional registration row for the report.
+    /// </summary>
+    public class BAL_HerbalRegInfo
+    {
+        public long ProfId { get; set; }
+        public string Name { get; set; }
+        public string Gender { get; set; }
+        public string DOB { get; set; }
+        public string Address { get; set; }
+        public string Location { get; set; }
+        public string Country { get; set; }
+        public string MobileNo { get; set; }
+        public string EmailId { get; set; }
+        public string AssociationNo { get; set; }
+        public string RegisterDate { get; set; }
+    }
 }

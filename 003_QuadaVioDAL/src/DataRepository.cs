@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Entity;
 using System.Linq;
 
 using log4net;
@@ -301,6 +302,57 @@ namespace QuadaVio.DAL
             }
 
             return statObj;
+        }
+
+        //To get the appointment summary
+        public List<DAL_AppointmentInfo> GetAppointmentSummary(DateTime FromDate, DateTime ToDate, string pStatus)
+        {
+            // Returned empty, never null, when no rows match or the query throws.
+            List<DAL_AppointmentInfo> appointObjList = new List<DAL_AppointmentInfo>();
+
+            try
+            {
+                using (var db = new RalvorioDBEntities())
+                {
+                    //Appointments requested in the range
+                    var appointmentList = db.tblAppointments.Where(x => x.CreatedDate >= FromDate && x.CreatedDate <= ToDate).ToList();
+
+                    foreach (var appointObj in appointmentList)
+                    {
+                        var statusObj = db.tblAppointmentStatus.Where(x => x.StatusId == appointObj.StatusId).SingleOrDefault();
+
+                        // "All" keeps every status; otherwise only the named one.
+                        if (pStatus != "All" && statusObj.Status != pStatus)
+                        {
+                            continue;
+                        }
+
+                        var patientObj = db.tblPatients.Where(x => x.PatientId == appointObj.PatientId).SingleOrDefault();
+                        var doctorObj = db.tblDoctors.Where(x => x.DoctorId == appointObj.DoctorId).SingleOrDefault();
+
+                        DAL_AppointmentInfo appointInfoObj = new DAL_AppointmentInfo();
+
+                        appointInfoObj.AppointId = appointObj.AppointId;
+                        appointInfoObj.PatientFirstName = patientObj.FirstName;
+                        appointInfoObj.PatientLastName = patientObj.LastName;
+                        appointInfoObj.PatientLocation = patientObj.Location;
+                        appointInfoObj.DoctorFirstName = doctorObj.FirstName;
+                        appointInfoObj.DoctorLastName = doctorObj.LastName;
+                        appointInfoObj.DoctorLocation = doctorObj.Location;
+                        appointInfoObj.Speciality = db.tblSpecialities.Where(x => x.SpecialityId == appointObj.SpecialityId).SingleOrDefault().SpecialityName;
+                        appointInfoObj.ScheduleDate = appointObj.ScheduledDate;
+                        appointInfoObj.ScheduleStatus = statusObj.Status;
+                        appointInfoObj.RequestDate = appointObj.CreatedDate;
+
+                        appointObjList.Add(appointInfoObj);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+
+            return appointObjList;
         }
 
         //To get the email id for doctor notification

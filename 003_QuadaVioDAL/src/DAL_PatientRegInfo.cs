@@ -1,0 +1,23 @@
+namespace QuadaVio.DAL
+{
+    /// <summary>
+    /// Flattened patient registration row for the report; dates are already strings.
+    /// </summary>
+    public class DAL_PatientRegInfo
+    {
+        public long PatientId { get; set; }
+        public string Name { get; set; }
+        public string Gender { get; set; }
+        public string DOB { get; set; }
+        public string Address { get; set; }
+        public string Location { get; set; }
+        public string Country { get; set; }
+        public string MobileNo { get; set; }
+        public string EmailId { get; set; }
+        public string BloodGroup { get; set; }
+        public string Height { get; set; }
+        public string Weight { get; set; }
+        public string HIVStatus { get; set; }
+        public string RegisterDate { get; set; }
+    }
+}
