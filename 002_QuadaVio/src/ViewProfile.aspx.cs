@@ -18,7 +18,7 @@ namespace QuadaVio
                 if (Session["UserName"] != null)
                 {
 
-                    if (Session["UserName"].ToString() != "appadmin@portal-admin.example")
+                    if (Session["UserName"].ToString() != "admin@portal.example")
                     { Response.Redirect("Logout.aspx"); }
                 }
                 else
