@@ -1,6 +1,7 @@
 using log4net;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Net.Mail;
 using QuadaVio.DAL;
@@ -332,7 +333,8 @@ namespace QuadaVio.BAL
                 // is disposed here.
                 SmtpClient smtpClientObj = new SmtpClient();
 
-                smtpClientObj.Host = "smtp.office365.com";
+                // The host comes from the SmtpHost setting of the application config.
+                smtpClientObj.Host = ConfigurationManager.AppSettings["SmtpHost"];
                 // The body is sent as HTML, so the <br /> and <a> tags built by SendApprovedMail
                 // render; this overrides the false set when the body was assigned.
                 smtpClientObj.UseDefaultCredentials = false;
