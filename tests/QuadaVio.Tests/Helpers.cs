@@ -112,6 +112,7 @@ namespace QuadaVio.Tests
 
         private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
         private string page;
+        private Dictionary<string, string> hidden = new Dictionary<string, string>();
 
         public HttpResponseMessage Response { get; private set; }
         public byte[] Body { get; private set; }
@@ -126,11 +127,21 @@ namespace QuadaVio.Tests
 
         public string PostBack(string target, params string[] fields)
         {
-            var form = Regex.Matches(Html, "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\"")
-                .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            var form = new Dictionary<string, string>(hidden);
             form["__EVENTTARGET"] = target ?? "";
             for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
-            return Read(client.PostAsync(Root + page, new FormUrlEncodedContent(form)).Result);
+            var request = new HttpRequestMessage(HttpMethod.Post, Root + page) { Content = new FormUrlEncodedContent(form) };
+            if (form.ContainsKey("__ASYNCPOST")) request.Headers.Add("X-MicrosoftAjax", "Delta=true");
+            return Read(client.SendAsync(request).Result);
+        }
+
+        /// <summary>
+        /// A partial postback of an UpdatePanel, as the page's script sends it for a timer tick or
+        /// a click inside the panel.
+        /// </summary>
+        public string AsyncPostBack(string panel, string target, params string[] fields)
+        {
+            return PostBack(target, fields.Concat(new[] { C + "ScriptManager1", C + panel + "|" + target, "__ASYNCPOST", "true" }).ToArray());
         }
 
         public Browser SignIn()
@@ -144,7 +155,13 @@ namespace QuadaVio.Tests
         {
             Response = response;
             Body = response.Content.ReadAsByteArrayAsync().Result;
-            return Html = System.Text.Encoding.UTF8.GetString(Body);
+            Html = System.Text.Encoding.UTF8.GetString(Body);
+            var fields = Regex.Matches(Html, "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\"");
+            if (fields.Count > 0)
+                hidden = fields.Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            foreach (Match m in Regex.Matches(Html, "\\|hiddenField\\|(__\\w+)\\|([^|]*)\\|"))
+                hidden[m.Groups[1].Value] = m.Groups[2].Value;
+            return Html;
         }
     }
 }
