@@ -9,7 +9,7 @@ run=$top/.run
 mkdir -p "$run"
 
 need=()
-for p in mono-complete mono-fastcgi-server4 nginx-light mariadb-server ca-certificates-mono openssl; do
+for p in mono-complete mono-fastcgi-server4 nginx-light mariadb-server ca-certificates-mono openssl curl procps; do
     dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
 done
 command -v npm >/dev/null || need+=(nodejs npm)
@@ -41,13 +41,12 @@ if [ ! -f "$cert" ] || [ ! -f "$key" ]; then
     update-ca-certificates >/dev/null 2>&1
 fi
 [ -d stubs/mail/node_modules ] || (cd stubs/mail && npm ci --silent --no-audit --no-fund)
-if ! (exec 3<>/dev/tcp/127.0.0.1/587) 2>/dev/null; then
-    (MAIL_KEY=$key MAIL_CERT=$cert MAIL_DIR=$run/mail nohup node stubs/mail/server.js >"$run/mail.log" 2>&1 &)
-fi
+pkill -f stubs/mail/server.js && sleep 1 || true
+(MAIL_KEY=$key MAIL_CERT=$cert MAIL_DIR=$run/mail nohup node stubs/mail/server.js >"$run/mail.log" 2>&1 &)
 
 # The site: fastcgi-mono-server4 on a Unix socket, behind nginx.
 sock=$run/fastcgi-$port.sock
-pkill -f "socket=unix:$sock" || true
+pkill -f "fastcgi-$port.sock" || true
 rm -f "$sock"
 (nohup fastcgi-mono-server4 /applications=/:"$top/002_QuadaVio/src/" /socket=unix:"$sock" >"$run/fastcgi-$port.log" 2>&1 &)
 for i in $(seq 60); do [ -S "$sock" ] && break; sleep 0.5; done
@@ -55,7 +54,7 @@ chmod 666 "$sock"
 prefix=$run/nginx-$port
 mkdir -p "$prefix/tmp"
 sed "s|@PORT@|$port|; s|@FASTCGI_SOCKET@|$sock|" 002_QuadaVio/nginx.conf >"$prefix/nginx.conf"
-[ -f "$prefix/nginx.pid" ] && nginx -p "$prefix/" -c nginx.conf -s stop 2>/dev/null && sleep 1 || true
+pkill -f "nginx -p .*/nginx-$port/" && sleep 1 || true
 nginx -p "$prefix/" -c nginx.conf
 
 for i in $(seq 120); do
