@@ -10,7 +10,7 @@ namespace QuadaVio.DAL
 {
     /// <summary>
     /// Read-only queries and one approval update over RalvorioDBEntities; every method opens its
-    /// own context and swallows exceptions, so callers get an empty or default result on failure.
+    /// own context and passes any exception on to its caller.
     /// </summary>
     public class DataRepository
     {
@@ -19,7 +19,7 @@ namespace QuadaVio.DAL
         //To get the list of pending doctor registrations
         public List<DAL_DoctorRegInfo> Doctor_GetPendingRegistrations()
         {
-            // Returned empty, never null, when nothing is pending or the query throws.
+            // Returned empty, never null, when nothing is pending.
             List<DAL_DoctorRegInfo> regDoctorsObjList = new List<DAL_DoctorRegInfo>();
 
             try
@@ -40,16 +40,15 @@ namespace QuadaVio.DAL
                             regDoctorObj.Name = doctorObj.FirstName + " " + doctorObj.LastName;
                             regDoctorObj.Gender = doctorObj.Gender;
                             regDoctorObj.DOB = doctorObj.DOB.ToString();
-                            // Address lines are joined with no separator, so "12 Main" and "Apt 4"
-                            // become "12 MainApt 4".
-                            regDoctorObj.Address = doctorObj.Address1 + doctorObj.Address2;
+                            // Address lines are joined with a comma, so "12 Main" and "Apt 4" become
+                            // "12 Main, Apt 4"; an empty second line adds nothing.
+                            regDoctorObj.Address = doctorObj.Address1 + (string.IsNullOrEmpty(doctorObj.Address2) ? "" : ", " + doctorObj.Address2);
                             regDoctorObj.Location = doctorObj.Location;
                             regDoctorObj.Experience = doctorObj.Experience.ToString();
                             regDoctorObj.Fecility = doctorObj.PrimaryHealthFacility;
-                            // One extra query per doctor. If no speciality row matches,
-                            // SingleOrDefault gives null, the property read throws, and the list
-                            // built so far is returned.
-                            regDoctorObj.Speciality = db.tblSpecialities.Where(x => x.SpecialityId == doctorObj.SpecialityId).SingleOrDefault().SpecialityName;
+                            // One extra query per doctor. If no speciality row matches, the
+                            // speciality is left empty.
+                            regDoctorObj.Speciality = db.tblSpecialities.Where(x => x.SpecialityId == doctorObj.SpecialityId).SingleOrDefault()?.SpecialityName;
                             regDoctorObj.MCDNNo = doctorObj.MCDNNo;
                             regDoctorObj.MobileNo = doctorObj.MobileNo;
                             regDoctorObj.EmailId = doctorObj.EmailID;
@@ -70,6 +69,7 @@ namespace QuadaVio.DAL
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return regDoctorsObjList;
@@ -78,7 +78,7 @@ namespace QuadaVio.DAL
         //To approve the doctor registration
         public int Doctor_ApproveDoctorRegistration(long pDoctorId, string pApprovedBy)
         {
-            // 1 only when a doctor row was found and saved; 0 for an unknown id or any exception.
+            // 1 only when a doctor row was found and saved; 0 for an unknown id.
             int result = 0;
 
             try
@@ -110,6 +110,7 @@ namespace QuadaVio.DAL
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return result;
@@ -118,7 +119,7 @@ namespace QuadaVio.DAL
         //To get the patient registration report
         public List<DAL_PatientRegInfo> Patient_GetRegistrationReport(DateTime FromDate, DateTime ToDate)
         {
-            // Returned empty, never null, when no rows match or the query throws.
+            // Returned empty, never null, when no rows match.
             List<DAL_PatientRegInfo> patientObjList = new List<DAL_PatientRegInfo>();
 
             try
@@ -139,7 +140,7 @@ namespace QuadaVio.DAL
                             regPatientObj.Name = patientObj.FirstName + " " + patientObj.LastName;
                             regPatientObj.Gender = patientObj.Gender;
                             regPatientObj.DOB = patientObj.DOB.ToString();
-                            regPatientObj.Address = patientObj.Address1 + patientObj.Address2;
+                            regPatientObj.Address = patientObj.Address1 + (string.IsNullOrEmpty(patientObj.Address2) ? "" : ", " + patientObj.Address2);
                             regPatientObj.Location = patientObj.Location;
                             regPatientObj.MobileNo = patientObj.MobileNo;
                             regPatientObj.EmailId = patientObj.EmailId;
@@ -156,6 +157,7 @@ namespace QuadaVio.DAL
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return patientObjList;
@@ -164,7 +166,7 @@ namespace QuadaVio.DAL
         //To get the doctor registration report
         public List<DAL_DoctorRegInfo> Doctor_GetRegistrationReport(DateTime FromDate, DateTime ToDate)
         {
-            // Returned empty, never null, when no rows match or the query throws.
+            // Returned empty, never null, when no rows match.
             List<DAL_DoctorRegInfo> regDoctorsObjList = new List<DAL_DoctorRegInfo>();
 
             try
@@ -185,13 +187,12 @@ namespace QuadaVio.DAL
                             regDoctorObj.Name = doctorObj.FirstName + " " + doctorObj.LastName;
                             regDoctorObj.Gender = doctorObj.Gender;
                             regDoctorObj.DOB = doctorObj.DOB.ToString();
-                            regDoctorObj.Address = doctorObj.Address1 + doctorObj.Address2;
+                            regDoctorObj.Address = doctorObj.Address1 + (string.IsNullOrEmpty(doctorObj.Address2) ? "" : ", " + doctorObj.Address2);
                             regDoctorObj.Location = doctorObj.Location;
                             regDoctorObj.Experience = doctorObj.Experience.ToString();
                             regDoctorObj.Fecility = doctorObj.PrimaryHealthFacility;
-                            // A missing speciality row throws here and ends the report with the
-                            // rows added so far.
-                            regDoctorObj.Speciality = db.tblSpecialities.Where(x => x.SpecialityId == doctorObj.SpecialityId).SingleOrDefault().SpecialityName;
+                            // A missing speciality row leaves the speciality empty.
+                            regDoctorObj.Speciality = db.tblSpecialities.Where(x => x.SpecialityId == doctorObj.SpecialityId).SingleOrDefault()?.SpecialityName;
                             regDoctorObj.MCDNNo = doctorObj.MCDNNo;
                             regDoctorObj.MobileNo = doctorObj.MobileNo;
                             regDoctorObj.EmailId = doctorObj.EmailID;
@@ -204,6 +205,7 @@ namespace QuadaVio.DAL
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return regDoctorsObjList;
@@ -212,7 +214,7 @@ namespace QuadaVio.DAL
         //To get the herbal registration report
         public List<DAL_HerbalRegInfo> Herbal_GetRegistrationReport(DateTime FromDate, DateTime ToDate)
         {
-            // Returned empty, never null, when no rows match or the query throws.
+            // Returned empty, never null, when no rows match.
             List<DAL_HerbalRegInfo> herbalObjList = new List<DAL_HerbalRegInfo>();
 
             try
@@ -233,7 +235,7 @@ namespace QuadaVio.DAL
                             regHerbalObj.Name = professionalObj.FirstName + " " + professionalObj.LastName;
                             regHerbalObj.Gender = professionalObj.Gender;
                             regHerbalObj.DOB = professionalObj.DOB.ToString();
-                            regHerbalObj.Address = professionalObj.Address1 + professionalObj.Address2;
+                            regHerbalObj.Address = professionalObj.Address1 + (string.IsNullOrEmpty(professionalObj.Address2) ? "" : ", " + professionalObj.Address2);
                             regHerbalObj.Location = professionalObj.Location;
                             regHerbalObj.Country = professionalObj.Country;
                             regHerbalObj.MobileNo = professionalObj.MobileNo;
@@ -248,6 +250,7 @@ namespace QuadaVio.DAL
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return herbalObjList;
@@ -256,8 +259,7 @@ namespace QuadaVio.DAL
         //To get the total stat count
         public DAL_TodayStatCounts GetTotalStatCount()
         {
-            // On failure the counts stay at 0, or at whatever was set before the error.
-            DAL_TodayStatCounts statObj = new DAL_TodayStatCounts();
+                        DAL_TodayStatCounts statObj = new DAL_TodayStatCounts();
             
             try
             {
@@ -273,6 +275,7 @@ namespace QuadaVio.DAL
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return statObj;
@@ -299,6 +302,7 @@ namespace QuadaVio.DAL
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return statObj;
@@ -307,7 +311,7 @@ namespace QuadaVio.DAL
         //To get the appointment summary
         public List<DAL_AppointmentInfo> GetAppointmentSummary(DateTime FromDate, DateTime ToDate, string pStatus)
         {
-            // Returned empty, never null, when no rows match or the query throws.
+            // Returned empty, never null, when no rows match.
             List<DAL_AppointmentInfo> appointObjList = new List<DAL_AppointmentInfo>();
 
             try
@@ -350,6 +354,7 @@ namespace QuadaVio.DAL
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return appointObjList;
@@ -358,7 +363,7 @@ namespace QuadaVio.DAL
         //To get the email id for doctor notification
         public string GetEmailId(long doctorId)
         {
-            // An empty string means the doctor was not found or the lookup failed.
+            // An empty string means the doctor was not found.
             string emailId = "";
 
             try
@@ -375,6 +380,7 @@ namespace QuadaVio.DAL
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return emailId;

@@ -29,7 +29,7 @@ namespace QuadaVio.Tests
             Assert.False(pending.ContainsKey(approved));
             Assert.Equal("Spec" + Mark, pending[noUser].Speciality);
             Assert.Equal("Doc" + Mark + " Ade", pending[noUser].Name);
-            Assert.Equal("2 Oak Rd", pending[noUser].Address);
+            Assert.Equal("2 Oak, Rd", pending[noUser].Address);
             Assert.Null(pending[noUser].FilePath1);
             Assert.Equal(new[] { "/docs/" + Mark + "-1.pdf", null, null }, Slots(pending[one]));
             Assert.Equal(new[] { "/docs/" + Mark + "-1.pdf", "/docs/" + Mark + "-2.pdf", null }, Slots(pending[two]));

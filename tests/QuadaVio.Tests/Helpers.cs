@@ -61,17 +61,17 @@ namespace QuadaVio.Tests
 
         protected long Patient(DateTime created, bool status = true)
         {
-            return Add("tblPatients", new { FirstName = "Pat" + Mark, LastName = "Lee", Gender = "F", DOB = new DateTime(1990, 5, 1), Address1 = "1 Elm", Address2 = " St", Location = "Accra", MobileNo = "555", EmailId = "pat" + Mark + ++rows + "@x.example", BloodGroup = "O+", Height = "170", Weight = "60", HIVStatus = "Negative", Status = status, CreatedDate = created });
+            return Add("tblPatients", new { FirstName = "Pat" + Mark, LastName = "Lee", Gender = "F", DOB = new DateTime(1990, 5, 1), Address1 = "1 Elm", Address2 = "St", Location = "Accra", MobileNo = "555", EmailId = "pat" + Mark + ++rows + "@x.example", BloodGroup = "O+", Height = "170", Weight = "60", HIVStatus = "Negative", Status = status, CreatedDate = created });
         }
 
         protected long Doctor(DateTime created, long speciality, bool status = true, bool approved = false)
         {
-            return Add("tblDoctors", new { FirstName = "Doc" + Mark, LastName = "Ade", Gender = "M", DOB = new DateTime(1980, 1, 2), Address1 = "2 Oak", Address2 = " Rd", Location = "Kumasi", Experience = 12, PrimaryHealthFacility = "Clinic", SpecialityId = speciality, MCDNNo = "MC1", MobileNo = "556", EmailID = "doc" + Mark + ++rows + "@x.example", Status = status, ApprovedState = approved, CreatedDate = created });
+            return Add("tblDoctors", new { FirstName = "Doc" + Mark, LastName = "Ade", Gender = "M", DOB = new DateTime(1980, 1, 2), Address1 = "2 Oak", Address2 = "Rd", Location = "Kumasi", Experience = 12, PrimaryHealthFacility = "Clinic", SpecialityId = speciality, MCDNNo = "MC1", MobileNo = "556", EmailID = "doc" + Mark + ++rows + "@x.example", Status = status, ApprovedState = approved, CreatedDate = created });
         }
 
         protected long Herbal(DateTime created, bool status = true)
         {
-            return Add("tblProfessionals", new { FirstName = "Herb" + Mark, LastName = "Oti", Gender = "F", DOB = new DateTime(1975, 3, 4), Address1 = "3 Ash", Address2 = " Ln", Location = "Tamale", Country = "Ghana", MobileNo = "557", EmailId = "herb" + Mark + ++rows + "@x.example", AssociationNo = "AS9", Status = status, CreatedDate = created });
+            return Add("tblProfessionals", new { FirstName = "Herb" + Mark, LastName = "Oti", Gender = "F", DOB = new DateTime(1975, 3, 4), Address1 = "3 Ash", Address2 = "Ln", Location = "Tamale", Country = "Ghana", MobileNo = "557", EmailId = "herb" + Mark + ++rows + "@x.example", AssociationNo = "AS9", Status = status, CreatedDate = created });
         }
 
         protected long Speciality()
