@@ -16,9 +16,8 @@ namespace QuadaVio.BAL
         public List<BAL_DoctorRegInfo> Doctor_GetPendingRegistrations()
         {
             List<BAL_DoctorRegInfo> pendingRegs = new List<BAL_DoctorRegInfo>();
-            // Any failure from the repository or during mapping is swallowed. The caller gets
-            // whatever records were mapped before the failure, possibly an empty list, and no
-            // error.
+            // Any failure from the repository or during mapping is logged and passed on, so the
+            // caller never gets a partial list.
             try
             {
                 List<DAL_DoctorRegInfo> dbCollection = dataRepoObj.Doctor_GetPendingRegistrations();
@@ -61,13 +60,14 @@ namespace QuadaVio.BAL
             }
             catch (Exception ex)
             {
+                logger.Error("Registration list failed", ex);
+                throw;
             }
             return pendingRegs;
         }
 
         /// <summary>
-        /// Returns the repository's result, or 0 when the call throws. A caller cannot tell a
-        /// failure from a zero result.
+        /// Returns the repository's result, or -1 when the call throws.
         /// </summary>
         public int Doctor_ApproveDoctorRegistration(long pDoctorId, string pApprovedBy)
         {
@@ -79,8 +79,9 @@ namespace QuadaVio.BAL
             }
             catch (Exception ex)
             {
+                logger.Error("Doctor approval failed", ex);
+                id = -1;
             }
-            // Still 0 here if the repository call threw.
             return id;
         }
 
@@ -115,6 +116,8 @@ namespace QuadaVio.BAL
             }
             catch (Exception ex)
             {
+                logger.Error("Registration list failed", ex);
+                throw;
             }
             return pendingRegs;
         }
@@ -148,6 +151,8 @@ namespace QuadaVio.BAL
             }
             catch (Exception ex)
             {
+                logger.Error("Registration list failed", ex);
+                throw;
             }
             return pendingRegs;
         }
@@ -178,6 +183,8 @@ namespace QuadaVio.BAL
             }
             catch (Exception ex)
             {
+                logger.Error("Registration list failed", ex);
+                throw;
             }
             return pendingRegs;
         }
@@ -209,12 +216,14 @@ namespace QuadaVio.BAL
             }
             catch (Exception ex)
             {
+                logger.Error("Appointment summary failed", ex);
+                throw;
             }
             return appointments;
         }
 
         /// <summary>
-        /// If the repository throws, the returned object keeps every count at 0.
+        /// If the repository throws, null is returned, so no count is shown as real.
         /// </summary>
         public BAL_TodayStatCounts GetTotalStatCount()
         {
@@ -229,14 +238,15 @@ namespace QuadaVio.BAL
             }
             catch (Exception ex)
             {
+                logger.Error("Total counts failed", ex);
+                todayStats = null;
             }
             return todayStats;
         }
 
         /// <summary>
-        /// Makes three repository calls over today, the week and the month windows. An exception in
-        /// a later call leaves that window and every later one at 0, while earlier ones stay
-        /// filled.
+        /// Makes three repository calls over today, the week and the month windows. If any of them
+        /// throws, null is returned, so no window is shown half filled.
         /// </summary>
         public BAL_SummaryStatCounts GetSummaryStatCount()
         {
@@ -279,13 +289,15 @@ namespace QuadaVio.BAL
             }
             catch (Exception ex)
             {
+                logger.Error("Summary counts failed", ex);
+                summarryStats = null;
             }
             return summarryStats;
         }
 
         /// <summary>
         /// Looks up the doctor's address and mails an approval notice. Every failure, including a
-        /// failed lookup, is swallowed with no signal to the caller.
+        /// failed lookup, is logged with no signal to the caller.
         /// </summary>
         public void SendApprovedMail(long doctorId)
         {
@@ -306,19 +318,20 @@ namespace QuadaVio.BAL
                     body += "<br /><br />You can <a href='" + szUrl + "'>Login</a> to the account and avail the features. You can also copy the following link to the browser. <br /><br /><a href='" + szUrl + "'>" + szUrl + "</a>";
                     body += "<br /><br />Ralvorio Team.";
 
-                    // The bool result is ignored, so a failed send goes unnoticed.
+                    // The bool result is ignored; SendEnquiryMail logs a failed send.
                     SendEnquiryMail(emailTo, subject, body);
                 }
 
             }
             catch (Exception ex)
             {
+                logger.Error("Approval mail failed", ex);
             }
         }
 
         /// <summary>
         /// Sends one message over SMTP on port 587 with TLS. Returns true on success, or false on
-        /// any exception, including an invalid address or an SMTP failure.
+        /// any exception, including an invalid address or an SMTP failure, which is logged.
         /// </summary>
         public static bool SendEnquiryMail(string szEmail, string szSubject, string szMessage)
         {
@@ -329,25 +342,28 @@ namespace QuadaVio.BAL
                 mailMSGObj.IsBodyHtml = false;
                 mailMSGObj.Body = szMessage;
 
-                // A new client is created and configured on every call; neither it nor the message
-                // is disposed here.
-                SmtpClient smtpClientObj = new SmtpClient();
-
-                // The host comes from the SmtpHost setting of the application config.
-                smtpClientObj.Host = ConfigurationManager.AppSettings["SmtpHost"];
-                // The body is sent as HTML, so the <br /> and <a> tags built by SendApprovedMail
-                // render; this overrides the false set when the body was assigned.
-                smtpClientObj.UseDefaultCredentials = false;
-                smtpClientObj.Credentials = new NetworkCredential("support@mailhost.example", "<SMTP_PASSWORD>");
-                smtpClientObj.Port = 587;
-                smtpClientObj.EnableSsl = true;
-                smtpClientObj.DeliveryMethod = SmtpDeliveryMethod.Network;
-                mailMSGObj.IsBodyHtml = true;
-                smtpClientObj.Send(mailMSGObj);
+                // A new client is created and configured on every call; both it and the message
+                // are disposed when the send ends.
+                using (SmtpClient smtpClientObj = new SmtpClient())
+                using (mailMSGObj)
+                {
+                    // The host comes from the SmtpHost setting of the application config.
+                    smtpClientObj.Host = ConfigurationManager.AppSettings["SmtpHost"];
+                    // The body is sent as HTML, so the <br /> and <a> tags built by SendApprovedMail
+                    // render; this overrides the false set when the body was assigned.
+                    smtpClientObj.UseDefaultCredentials = false;
+                    smtpClientObj.Credentials = new NetworkCredential("support@mailhost.example", "<SMTP_PASSWORD>");
+                    smtpClientObj.Port = 587;
+                    smtpClientObj.EnableSsl = true;
+                    smtpClientObj.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    mailMSGObj.IsBodyHtml = true;
+                    smtpClientObj.Send(mailMSGObj);
+                }
                 return true;
             }
             catch (Exception ex)
             {
+                logger.Error("Mail failed", ex);
                 return false;
             }
         }

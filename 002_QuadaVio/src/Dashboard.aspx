@@ -9,10 +9,10 @@
             <table>
                 <tr><th>Patients</th><th>Doctors</th><th>Herbals</th><th>Appointments</th></tr>
                 <tr>
-                    <td><asp:Label ID="lbl_Patients_Today_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Doctors_Today_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Herbals_Today_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Appoints_Today_Count" runat="server" Text="0" /></td>
+                    <td><asp:Label ID="lbl_Patients_Today_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Doctors_Today_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Herbals_Today_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Appoints_Today_Count" runat="server" Text="-" /></td>
                 </tr>
             </table>
             <asp:Timer ID="todayStatsTimer" runat="server" Interval="100" OnTick="todayStatsTimer_Tick" />
@@ -26,24 +26,24 @@
                 <tr><th></th><th>Patients</th><th>Doctors</th><th>Herbals</th><th>Appointments</th></tr>
                 <tr>
                     <th>Today</th>
-                    <td><asp:Label ID="lbl_Patients_Day_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Doctors_Day_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Herbals_Day_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Appoints_Day_Count" runat="server" Text="0" /></td>
+                    <td><asp:Label ID="lbl_Patients_Day_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Doctors_Day_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Herbals_Day_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Appoints_Day_Count" runat="server" Text="-" /></td>
                 </tr>
                 <tr>
                     <th>Week</th>
-                    <td><asp:Label ID="lbl_Patients_Week_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Doctors_Week_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Herbals_Week_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Appoints_Week_Count" runat="server" Text="0" /></td>
+                    <td><asp:Label ID="lbl_Patients_Week_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Doctors_Week_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Herbals_Week_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Appoints_Week_Count" runat="server" Text="-" /></td>
                 </tr>
                 <tr>
                     <th>Month</th>
-                    <td><asp:Label ID="lbl_Patients_Month_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Doctors_Month_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Herbals_Month_Count" runat="server" Text="0" /></td>
-                    <td><asp:Label ID="lbl_Appoints_Month_Count" runat="server" Text="0" /></td>
+                    <td><asp:Label ID="lbl_Patients_Month_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Doctors_Month_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Herbals_Month_Count" runat="server" Text="-" /></td>
+                    <td><asp:Label ID="lbl_Appoints_Month_Count" runat="server" Text="-" /></td>
                 </tr>
             </table>
             <asp:Timer ID="summaryStatsTimer" runat="server" Interval="100" OnTick="summaryStatsTimer_Tick" />

@@ -6,16 +6,16 @@ using System.Web.SessionState;
 namespace QuadaVio
 {
     /// <summary>
-    /// Nothing runs at application start.
+    /// Sets up logging at application start.
     /// </summary>
     public class Global : System.Web.HttpApplication
     {
         /// <summary>
-        /// Nothing is set up at application start.
+        /// Logged errors go to the console, which the FastCGI server's log keeps.
         /// </summary>
         protected void Application_Start(object sender, EventArgs e)
         {
-
+            log4net.Config.BasicConfigurator.Configure();
         }
     }
 }

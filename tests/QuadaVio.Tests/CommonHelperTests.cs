@@ -180,7 +180,7 @@ namespace QuadaVio.Tests
         }
 
         [Fact]
-        public void CommonHelperGivesEmptyResultsWhenTheDatabaseCannotBeReached()
+        public void CommonHelperReportsAFailureWhenTheDatabaseCannotBeReached()
         {
             var setup = AppDomain.CurrentDomain.SetupInformation;
             var config = Path.Combine(Path.GetTempPath(), "quadavio-nodb-" + Mark + ".config");
@@ -189,7 +189,7 @@ namespace QuadaVio.Tests
             try
             {
                 var probe = (NoDatabaseProbe)domain.CreateInstanceAndUnwrap(typeof(NoDatabaseProbe).Assembly.FullName, typeof(NoDatabaseProbe).FullName);
-                Assert.Equal("0 0 0 0 0", probe.Run());
+                Assert.Equal("failed failed failed failed failed -1 null null", probe.Run());
             }
             finally
             {
@@ -204,9 +204,23 @@ namespace QuadaVio.Tests
         public string Run()
         {
             var helper = new CommonHelper();
-            return string.Join(" ", helper.Doctor_GetPendingRegistrations().Count, helper.Doctor_ApproveDoctorRegistration(1, "Admin"),
-                helper.Patient_GetRegistrationReport(DateTime.MinValue, DateTime.MaxValue).Count,
-                helper.GetTotalStatCount().PatientsCount, helper.GetSummaryStatCount().MonthAppointsCount);
+            DateTime from = DateTime.MinValue, to = DateTime.MaxValue;
+            return string.Join(" ", Call(() => helper.Doctor_GetPendingRegistrations()), Call(() => helper.Patient_GetRegistrationReport(from, to)),
+                Call(() => helper.Doctor_GetRegistrationReport(from, to)), Call(() => helper.Herbal_GetRegistrationReport(from, to)),
+                Call(() => helper.GetAppointmentSummary(from, to, "All")), helper.Doctor_ApproveDoctorRegistration(1, "Admin"),
+                helper.GetTotalStatCount() ?? (object)"null", helper.GetSummaryStatCount() ?? (object)"null");
+        }
+
+        private static string Call(Func<object> call)
+        {
+            try
+            {
+                return call().ToString();
+            }
+            catch (Exception)
+            {
+                return "failed";
+            }
         }
     }
 }
