@@ -61,7 +61,8 @@ namespace QuadaVio
             }
             catch (Exception Ex)
             {
-
+                imgLoader.Visible = false;
+                ScriptManager.RegisterStartupScript(this, GetType(), "err_msg", "alert('The report could not be loaded.');", true);
             }
         }
 
@@ -107,7 +108,7 @@ namespace QuadaVio
                 else if (strOption == "Three days")
                 {
                     currDate = DateTime.Now;
-                    currDate = currDate.AddDays(-3);
+                    currDate = currDate.AddDays(-2);
                     strFromDate = currDate.ToString("yyyy-MM-dd");
                 }
                 else if (strOption == "One week")
@@ -175,6 +176,8 @@ namespace QuadaVio
                 // A fresh grid is used so the export does not depend on the on-screen grid or its
                 // view state.
                 GridView gv = new GridView();
+                // The header row is kept for a period with no rows, so the file is never empty.
+                gv.ShowHeaderWhenEmpty = true;
 
                 CommonHelper objCH = new CommonHelper();
 
@@ -201,7 +204,10 @@ namespace QuadaVio
             }
             catch (Exception Ex)
             {
-                
+                // A failed export sends this line instead of an empty attachment.
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Response.Write("The report could not be exported.");
             }
             finally
             {
@@ -220,6 +226,8 @@ namespace QuadaVio
             try
             {
                 GridView gv = new GridView();
+                // The header row is kept for a period with no rows, so the file is never empty.
+                gv.ShowHeaderWhenEmpty = true;
 
                 CommonHelper objCH = new CommonHelper();
 

@@ -61,7 +61,8 @@ namespace QuadaVio
             }
             catch (Exception Ex)
             {
-
+                imgLoader.Visible = false;
+                ShowAlertMessage("Pending registrations could not be loaded.");
             }
         }
 

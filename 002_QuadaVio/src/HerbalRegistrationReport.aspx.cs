@@ -60,7 +60,8 @@ namespace QuadaVio
             }
             catch (Exception Ex)
             {
-
+                imgLoader.Visible = false;
+                ScriptManager.RegisterStartupScript(this, GetType(), "err_msg", "alert('The report could not be loaded.');", true);
             }
         }
 
@@ -83,7 +84,7 @@ namespace QuadaVio
 
         /// <summary>
         /// Returns the start date as yyyy-MM-dd. Any value that is not listed falls through to
-        /// today. For example, "Three days" steps back 3 days and "One Month" steps back 30 days.
+        /// today. For example, "Three days" steps back 2 days and "One Month" steps back 30 days.
         /// </summary>
         private string GetFinalDate(string strOption)
         {
@@ -105,7 +106,7 @@ namespace QuadaVio
                 else if (strOption == "Three days")
                 {
                     currDate = DateTime.Now;
-                    currDate = currDate.AddDays(-3);
+                    currDate = currDate.AddDays(-2);
                     strFromDate = currDate.ToString("yyyy-MM-dd");
                 }
                 else if (strOption == "One week")
@@ -171,6 +172,8 @@ namespace QuadaVio
                 // A fresh grid is used so the export does not depend on the on-screen grid or its
                 // view state.
                 GridView gv = new GridView();
+                // The header row is kept for a period with no rows, so the file is never empty.
+                gv.ShowHeaderWhenEmpty = true;
 
                 CommonHelper objCH = new CommonHelper();
 
@@ -195,6 +198,10 @@ namespace QuadaVio
             }
             catch (Exception Ex)
             {
+                // A failed export sends this line instead of an empty attachment.
+                Response.ClearHeaders();
+                Response.ClearContent();
+                Response.Write("The report could not be exported.");
             }
             finally
             {
@@ -213,6 +220,8 @@ namespace QuadaVio
             try
             {
                 GridView gv = new GridView();
+                // The header row is kept for a period with no rows, so the file is never empty.
+                gv.ShowHeaderWhenEmpty = true;
 
                 CommonHelper objCH = new CommonHelper();
 

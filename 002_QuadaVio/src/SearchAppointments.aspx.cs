@@ -42,7 +42,11 @@ namespace QuadaVio
                 regStatsTimer.Enabled = false;
                 imgLoader.Visible = false;
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                imgLoader.Visible = false;
+                ScriptManager.RegisterStartupScript(this, GetType(), "err_msg", "alert('The appointments could not be loaded.');", true);
+            }
         }
 
         /// <summary>
@@ -79,7 +83,7 @@ namespace QuadaVio
                 else if (strOption == "Three days")
                 {
                     todayTime = DateTime.Now;
-                    todayTime = todayTime.AddDays(-3);
+                    todayTime = todayTime.AddDays(-2);
                     result = todayTime.ToString("yyyy-MM-dd");
                 }
                 else if (strOption == "One week")

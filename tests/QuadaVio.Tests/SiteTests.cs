@@ -160,6 +160,10 @@ namespace QuadaVio.Tests
             Assert.Equal("application/pdf", browser.Response.Content.Headers.ContentType.MediaType);
             Assert.Contains(report + ".pdf", browser.Response.Content.Headers.ContentDisposition.ToString());
             Assert.StartsWith("%PDF", browser.Html);
+
+            browser.PostBack(C + "btnPdfDownload", C + "cbDaySelect", "Today");
+            Assert.StartsWith("%PDF", browser.Html);
+            Assert.EndsWith("%%EOF\n", browser.Html);
         }
 
         [Fact]
