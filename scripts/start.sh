@@ -29,7 +29,7 @@ fi
 for host in 127.0.0.1 localhost; do
     mariadb -e "CREATE USER IF NOT EXISTS 'quadavio'@'$host' IDENTIFIED BY 'quadavio'; GRANT ALL ON RalvorioDB.* TO 'quadavio'@'$host';"
 done
-mariadb -e "USE RalvorioDB" 2>/dev/null || mariadb < 003_QuadaVioDAL/src/RalvorioDB.sql
+mariadb -e "USE RalvorioDB" 2>/dev/null || mariadb < QuadaVioDAL/src/RalvorioDB.sql
 
 # The mail stand-in on 127.0.0.1:587, with a self-signed certificate for localhost that the
 # machine (and, through Debian's mono-keystore hook, Mono) trusts.
@@ -48,12 +48,12 @@ pkill -f stubs/mail/server.js && sleep 1 || true
 sock=$run/fastcgi-$port.sock
 pkill -f "fastcgi-$port.sock" || true
 rm -f "$sock"
-(nohup fastcgi-mono-server4 /applications=/:"$top/002_QuadaVio/src/" /socket=unix:"$sock" >"$run/fastcgi-$port.log" 2>&1 &)
+(nohup fastcgi-mono-server4 /applications=/:"$top/QuadaVio/src/" /socket=unix:"$sock" >"$run/fastcgi-$port.log" 2>&1 &)
 for i in $(seq 60); do [ -S "$sock" ] && break; sleep 0.5; done
 chmod 666 "$sock"
 prefix=$run/nginx-$port
 mkdir -p "$prefix/tmp"
-sed "s|@PORT@|$port|; s|@FASTCGI_SOCKET@|$sock|" 002_QuadaVio/nginx.conf >"$prefix/nginx.conf"
+sed "s|@PORT@|$port|; s|@FASTCGI_SOCKET@|$sock|" QuadaVio/nginx.conf >"$prefix/nginx.conf"
 pkill -f "nginx -p .*/nginx-$port/" && sleep 1 || true
 nginx -p "$prefix/" -c nginx.conf
 
