@@ -105,10 +105,10 @@ namespace QuadaVio
         private void GetAppointmentSummary(string pSelectedDate, string pStatus)
         {
             CommonHelper objCommon = new CommonHelper();
-            string pToday = DateTime.Now.ToString("yyyy-MM-dd");
+            string strToDate = DateTime.Now.ToString("yyyy-MM-dd");
             // The range runs from midnight of the start day to 23:59:59 today. For "One week" on
             // the 10th, that is the 3rd 00:00:00 to the 10th 23:59:59.
-            List<BAL_AppointmentInfo> items = objCommon.GetAppointmentSummary(Convert.ToDateTime(GetFinalDate(pSelectedDate) + " 00:00:00"), Convert.ToDateTime(pToday + " 23:59:59"), pStatus);
+            List<BAL_AppointmentInfo> items = objCommon.GetAppointmentSummary(Convert.ToDateTime(GetFinalDate(pSelectedDate) + " 00:00:00"), Convert.ToDateTime(strToDate + " 23:59:59"), pStatus);
             // A null result leaves the grid showing its earlier rows.
             if (items != null)
             {

@@ -87,30 +87,30 @@ namespace QuadaVio.BAL
 
         public List<BAL_PatientRegInfo> Patient_GetRegistrationReport(DateTime FromDate, DateTime ToDate)
         {
-            List<BAL_PatientRegInfo> pendingRegs = new List<BAL_PatientRegInfo>();
+            List<BAL_PatientRegInfo> patientRegs = new List<BAL_PatientRegInfo>();
             try
             {
                 List<DAL_PatientRegInfo> dbCollection = dataRepoObj.Patient_GetRegistrationReport(FromDate, ToDate);
                 foreach (DAL_PatientRegInfo dbRec in dbCollection)
                 {
-                    BAL_PatientRegInfo doctorRec = new BAL_PatientRegInfo();
-                    doctorRec.PatientId = dbRec.PatientId;
-                    doctorRec.Name = dbRec.Name;
-                    doctorRec.Gender = dbRec.Gender;
+                    BAL_PatientRegInfo patientRec = new BAL_PatientRegInfo();
+                    patientRec.PatientId = dbRec.PatientId;
+                    patientRec.Name = dbRec.Name;
+                    patientRec.Gender = dbRec.Gender;
                     // Patient DOB is converted with ToString() and the current culture's default
                     // format, unlike the doctor and herbal reports, which copy DOB as is.
-                    doctorRec.DOB = dbRec.DOB.ToString();
-                    doctorRec.Address = dbRec.Address;
-                    doctorRec.Location = dbRec.Location;
-                    doctorRec.Country = dbRec.Country;
-                    doctorRec.MobileNo = dbRec.MobileNo;
-                    doctorRec.EmailId = dbRec.EmailId;
-                    doctorRec.BloodGroup = dbRec.BloodGroup;
-                    doctorRec.Height = dbRec.Height;
-                    doctorRec.Weight = dbRec.Weight;
-                    doctorRec.HIVStatus = dbRec.HIVStatus;
-                    doctorRec.RegisterDate = dbRec.RegisterDate;
-                    pendingRegs.Add(doctorRec);
+                    patientRec.DOB = dbRec.DOB.ToString();
+                    patientRec.Address = dbRec.Address;
+                    patientRec.Location = dbRec.Location;
+                    patientRec.Country = dbRec.Country;
+                    patientRec.MobileNo = dbRec.MobileNo;
+                    patientRec.EmailId = dbRec.EmailId;
+                    patientRec.BloodGroup = dbRec.BloodGroup;
+                    patientRec.Height = dbRec.Height;
+                    patientRec.Weight = dbRec.Weight;
+                    patientRec.HIVStatus = dbRec.HIVStatus;
+                    patientRec.RegisterDate = dbRec.RegisterDate;
+                    patientRegs.Add(patientRec);
                 }
 
             }
@@ -119,12 +119,12 @@ namespace QuadaVio.BAL
                 logger.Error("Registration list failed", ex);
                 throw;
             }
-            return pendingRegs;
+            return patientRegs;
         }
 
         public List<BAL_DoctorRegInfo> Doctor_GetRegistrationReport(DateTime FromDate, DateTime ToDate)
         {
-            List<BAL_DoctorRegInfo> pendingRegs = new List<BAL_DoctorRegInfo>();
+            List<BAL_DoctorRegInfo> doctorRegs = new List<BAL_DoctorRegInfo>();
             try
             {
                 List<DAL_DoctorRegInfo> dbCollection = dataRepoObj.Doctor_GetRegistrationReport(FromDate, ToDate);
@@ -145,7 +145,7 @@ namespace QuadaVio.BAL
                     doctorRec.MobileNo = dbRec.MobileNo;
                     doctorRec.EmailId = dbRec.EmailId;
                     doctorRec.RegisterDate = dbRec.RegisterDate;
-                    pendingRegs.Add(doctorRec);
+                    doctorRegs.Add(doctorRec);
                 }
 
             }
@@ -154,30 +154,30 @@ namespace QuadaVio.BAL
                 logger.Error("Registration list failed", ex);
                 throw;
             }
-            return pendingRegs;
+            return doctorRegs;
         }
 
         public List<BAL_HerbalRegInfo> Herbal_GetRegistrationReport(DateTime FromDate, DateTime ToDate)
         {
-            List<BAL_HerbalRegInfo> pendingRegs = new List<BAL_HerbalRegInfo>();
+            List<BAL_HerbalRegInfo> herbalRegs = new List<BAL_HerbalRegInfo>();
             try
             {
                 List<DAL_HerbalRegInfo> dbCollection = dataRepoObj.Herbal_GetRegistrationReport(FromDate, ToDate);
                 foreach (DAL_HerbalRegInfo dbRec in dbCollection)
                 {
-                    BAL_HerbalRegInfo doctorRec = new BAL_HerbalRegInfo();
-                    doctorRec.ProfId = dbRec.ProfId;
-                    doctorRec.Name = dbRec.Name;
-                    doctorRec.Gender = dbRec.Gender;
-                    doctorRec.DOB = dbRec.DOB;
-                    doctorRec.Address = dbRec.Address;
-                    doctorRec.Location = dbRec.Location;
-                    doctorRec.Country = dbRec.Country;
-                    doctorRec.MobileNo = dbRec.MobileNo;
-                    doctorRec.EmailId = dbRec.EmailId;
-                    doctorRec.AssociationNo = dbRec.AssociationNo;
-                    doctorRec.RegisterDate = dbRec.RegisterDate;
-                    pendingRegs.Add(doctorRec);
+                    BAL_HerbalRegInfo herbalRec = new BAL_HerbalRegInfo();
+                    herbalRec.ProfId = dbRec.ProfId;
+                    herbalRec.Name = dbRec.Name;
+                    herbalRec.Gender = dbRec.Gender;
+                    herbalRec.DOB = dbRec.DOB;
+                    herbalRec.Address = dbRec.Address;
+                    herbalRec.Location = dbRec.Location;
+                    herbalRec.Country = dbRec.Country;
+                    herbalRec.MobileNo = dbRec.MobileNo;
+                    herbalRec.EmailId = dbRec.EmailId;
+                    herbalRec.AssociationNo = dbRec.AssociationNo;
+                    herbalRec.RegisterDate = dbRec.RegisterDate;
+                    herbalRegs.Add(herbalRec);
                 }
 
             }
@@ -186,7 +186,7 @@ namespace QuadaVio.BAL
                 logger.Error("Registration list failed", ex);
                 throw;
             }
-            return pendingRegs;
+            return herbalRegs;
         }
 
         public List<BAL_AppointmentInfo> GetAppointmentSummary(DateTime FromDate, DateTime ToDate, string pStatus)
@@ -250,7 +250,7 @@ namespace QuadaVio.BAL
         /// </summary>
         public BAL_SummaryStatCounts GetSummaryStatCount()
         {
-            BAL_SummaryStatCounts summarryStats = new BAL_SummaryStatCounts();
+            BAL_SummaryStatCounts summaryStats = new BAL_SummaryStatCounts();
             try
             {
                 string szEndDate, szFromDate;
@@ -263,36 +263,36 @@ namespace QuadaVio.BAL
                 // Today's window runs from 00:00:00 to 23:59:59 of the current local date. Times
                 // are rebuilt from "yyyy-MM-dd" strings, so the range is whole calendar days.
                 dbRecord = dataRepoObj.GetSummaryStatCount(Convert.ToDateTime(szFromDate + " 00:00:00"), Convert.ToDateTime(szEndDate + " 23:59:59"));
-                summarryStats.TodayPatientsCount = dbRecord.PatientsCount;
-                summarryStats.TodayDoctorsCount = dbRecord.DoctorsCount;
-                summarryStats.TodayHerbalsCount = dbRecord.HerbalsCount;
-                summarryStats.TodayAppointsCount = dbRecord.AppointsCount;
+                summaryStats.TodayPatientsCount = dbRecord.PatientsCount;
+                summaryStats.TodayDoctorsCount = dbRecord.DoctorsCount;
+                summaryStats.TodayHerbalsCount = dbRecord.HerbalsCount;
+                summaryStats.TodayAppointsCount = dbRecord.AppointsCount;
 
                 // The week window starts seven days back and still ends at today's 23:59:59, so it
                 // spans eight calendar days. For example, on the 15th it covers the 8th through
                 // the 15th.
-                szFromDate = DateTime.Now.AddDays(-7).ToString("yyyy-MM-dd"); ;
+                szFromDate = DateTime.Now.AddDays(-7).ToString("yyyy-MM-dd");
                 dbRecord = dataRepoObj.GetSummaryStatCount(Convert.ToDateTime(szFromDate + " 00:00:00"), Convert.ToDateTime(szEndDate + " 23:59:59"));
-                summarryStats.WeekPatientsCount = dbRecord.PatientsCount;
-                summarryStats.WeekDoctorsCount = dbRecord.DoctorsCount;
-                summarryStats.WeekHerbalsCount = dbRecord.HerbalsCount;
-                summarryStats.WeekAppointsCount = dbRecord.AppointsCount;
+                summaryStats.WeekPatientsCount = dbRecord.PatientsCount;
+                summaryStats.WeekDoctorsCount = dbRecord.DoctorsCount;
+                summaryStats.WeekHerbalsCount = dbRecord.HerbalsCount;
+                summaryStats.WeekAppointsCount = dbRecord.AppointsCount;
 
                 // The month window is a fixed 30 days back, not a calendar month, and also
                 // includes today. On the 31st it covers the 1st through the 31st.
-                szFromDate = DateTime.Now.AddDays(-30).ToString("yyyy-MM-dd"); ;
+                szFromDate = DateTime.Now.AddDays(-30).ToString("yyyy-MM-dd");
                 dbRecord = dataRepoObj.GetSummaryStatCount(Convert.ToDateTime(szFromDate + " 00:00:00"), Convert.ToDateTime(szEndDate + " 23:59:59"));
-                summarryStats.MonthPatientsCount = dbRecord.PatientsCount;
-                summarryStats.MonthDoctorsCount = dbRecord.DoctorsCount;
-                summarryStats.MonthHerbalsCount = dbRecord.HerbalsCount;
-                summarryStats.MonthAppointsCount = dbRecord.AppointsCount;
+                summaryStats.MonthPatientsCount = dbRecord.PatientsCount;
+                summaryStats.MonthDoctorsCount = dbRecord.DoctorsCount;
+                summaryStats.MonthHerbalsCount = dbRecord.HerbalsCount;
+                summaryStats.MonthAppointsCount = dbRecord.AppointsCount;
             }
             catch (Exception ex)
             {
                 logger.Error("Summary counts failed", ex);
-                summarryStats = null;
+                summaryStats = null;
             }
-            return summarryStats;
+            return summaryStats;
         }
 
         /// <summary>
@@ -349,13 +349,13 @@ namespace QuadaVio.BAL
                 {
                     // The host comes from the SmtpHost setting of the application config.
                     smtpClientObj.Host = ConfigurationManager.AppSettings["SmtpHost"];
-                    // The body is sent as HTML, so the <br /> and <a> tags built by SendApprovedMail
-                    // render; this overrides the false set when the body was assigned.
                     smtpClientObj.UseDefaultCredentials = false;
                     smtpClientObj.Credentials = new NetworkCredential("support@mailhost.example", "<SMTP_PASSWORD>");
                     smtpClientObj.Port = 587;
                     smtpClientObj.EnableSsl = true;
                     smtpClientObj.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    // The body is sent as HTML, so the <br /> and <a> tags built by SendApprovedMail
+                    // render; this overrides the false set when the body was assigned.
                     mailMSGObj.IsBodyHtml = true;
                     smtpClientObj.Send(mailMSGObj);
                 }

@@ -18,7 +18,7 @@ namespace QuadaVio.BAL
     }
 
     /// <summary>
-    /// Holds all-time totals from GetTotalStatCount. Every count defaults to 0 when the repository
+    /// Holds all-time totals from GetTotalStatCount, which gives null instead when the repository
     /// call fails.
     /// </summary>
     public class BAL_TodayStatCounts

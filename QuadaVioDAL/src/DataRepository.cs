@@ -259,7 +259,7 @@ namespace QuadaVio.DAL
         //To get the total stat count
         public DAL_TodayStatCounts GetTotalStatCount()
         {
-                        DAL_TodayStatCounts statObj = new DAL_TodayStatCounts();
+            DAL_TodayStatCounts statObj = new DAL_TodayStatCounts();
             
             try
             {
@@ -297,7 +297,7 @@ namespace QuadaVio.DAL
                     statObj.HerbalsCount = db.tblProfessionals.Where(x => x.Status == true && x.CreatedDate >= FromDate && x.CreatedDate <= ToDate).Count();
                     // Appointments are filtered by creation date, not scheduled date, and not by
                     // status.
-                    statObj.AppointsCount = db.tblAppointments.Where(x => x.CreatedDate >= FromDate && x.CreatedDate  <= ToDate).Count();
+                    statObj.AppointsCount = db.tblAppointments.Where(x => x.CreatedDate >= FromDate && x.CreatedDate <= ToDate).Count();
                 }
             }
             catch (Exception ex)
