@@ -107,7 +107,7 @@ namespace QuadaVio.Tests
     {
         public const string Admin = "admin@portal.example";
         public const string Password = "<ADMIN_PASSWORD>";
-        public const string C = "ctl00$ContentPlaceHolder1$";
+        public const string ContentPrefix = "ctl00$ContentPlaceHolder1$";
         private static readonly string Root = Environment.GetEnvironmentVariable("QUADAVIO_SITE") ?? "http://127.0.0.1:8081/";
 
         private readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
@@ -141,7 +141,7 @@ namespace QuadaVio.Tests
         /// </summary>
         public string AsyncPostBack(string panel, string target, params string[] fields)
         {
-            return PostBack(target, fields.Concat(new[] { C + "ScriptManager1", C + panel + "|" + target, "__ASYNCPOST", "true" }).ToArray());
+            return PostBack(target, fields.Concat(new[] { ContentPrefix + "ScriptManager1", ContentPrefix + panel + "|" + target, "__ASYNCPOST", "true" }).ToArray());
         }
 
         public Browser SignIn()

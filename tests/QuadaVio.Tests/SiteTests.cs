@@ -9,11 +9,11 @@ using Xunit;
 namespace QuadaVio.Tests
 {
     /// <summary>
-    /// The jobs of JOBS.md (J1 to J13), through the site as the test command starts it.
+    /// The portal's pages, through the site as the test command starts it.
     /// </summary>
     public class SiteTests : DbTest
     {
-        private const string C = Browser.C;
+        private const string ContentPrefix = Browser.ContentPrefix;
         private static readonly string[] AdminPages = { "Dashboard.aspx", "DoctorRegistrations.aspx", "PatientRegistrationReport.aspx", "DoctorRegistrationReport.aspx", "HerbalRegistrationReport.aspx", "SearchAppointments.aspx", "ViewProfile.aspx" };
 
         private static string Label(string html, string id)
@@ -27,7 +27,7 @@ namespace QuadaVio.Tests
         }
 
         [Fact]
-        public void J01_SignInStaysOnBlankOrWrongPairAndGoesToTheDashboardWithTheAdminPair()
+        public void SignInStaysOnBlankOrWrongPairAndGoesToTheDashboardWithTheAdminPair()
         {
             var browser = new Browser();
             browser.Get("PortalHome.aspx");
@@ -46,7 +46,7 @@ namespace QuadaVio.Tests
         }
 
         [Fact]
-        public void J02_SignOutAbandonsTheSession()
+        public void SignOutAbandonsTheSession()
         {
             var browser = new Browser().SignIn();
             browser.Get("Logout.aspx");
@@ -56,7 +56,7 @@ namespace QuadaVio.Tests
         }
 
         [Fact]
-        public void J03_EveryAdminPageSendsAVisitorWithNoSessionToSignIn()
+        public void EveryAdminPageSendsAVisitorWithNoSessionToSignIn()
         {
             var browser = new Browser();
             foreach (var page in AdminPages)
@@ -67,12 +67,12 @@ namespace QuadaVio.Tests
         }
 
         [Fact]
-        public void J04_DashboardShowsTheAllTimeCounts()
+        public void DashboardShowsTheAllTimeCounts()
         {
             Patient(DateTime.Now);
             var browser = new Browser().SignIn();
             browser.Get("Dashboard.aspx");
-            var html = browser.AsyncPostBack("UP_Today_Stats", C + "todayStatsTimer");
+            var html = browser.AsyncPostBack("UP_Today_Stats", ContentPrefix + "todayStatsTimer");
 
             Assert.Equal(Scalar("SELECT COUNT(*) FROM tblPatients WHERE Status = 1").ToString(), Label(html, "lbl_Patients_Today_Count"));
             Assert.Equal(Scalar("SELECT COUNT(*) FROM tblDoctors WHERE Status = 1").ToString(), Label(html, "lbl_Doctors_Today_Count"));
@@ -81,13 +81,13 @@ namespace QuadaVio.Tests
         }
 
         [Fact]
-        public void J05_DashboardShowsTheDayWeekAndMonthCounts()
+        public void DashboardShowsTheDayWeekAndMonthCounts()
         {
             Patient(DateTime.Now.AddDays(-3));
             Herbal(DateTime.Now.AddDays(-20));
             var browser = new Browser().SignIn();
             browser.Get("Dashboard.aspx");
-            var html = browser.AsyncPostBack("UP_Summary_Stats", C + "summaryStatsTimer");
+            var html = browser.AsyncPostBack("UP_Summary_Stats", ContentPrefix + "summaryStatsTimer");
             var expected = new CommonHelper().GetSummaryStatCount();
 
             Assert.NotEqual(0, expected.WeekPatientsCount);
@@ -100,26 +100,26 @@ namespace QuadaVio.Tests
         }
 
         [Fact]
-        public void J06_PendingRegistrationsListTheDoctorWithItsFileLink()
+        public void PendingRegistrationsListTheDoctorWithItsFileLink()
         {
             var doctor = Doctor(DateTime.Now, Speciality());
             Files(doctor, 1);
             var browser = new Browser().SignIn();
             browser.Get("DoctorRegistrations.aspx");
-            var row = Row(browser.AsyncPostBack("UP_Today_Stats", C + "regStatsTimer"), "<td>" + doctor + "</td>");
+            var row = Row(browser.AsyncPostBack("UP_Today_Stats", ContentPrefix + "regStatsTimer"), "<td>" + doctor + "</td>");
 
             Assert.Contains("<td>Spec" + Mark + "</td>", row);
             Assert.Contains("<a target=\"blank\" href=\"http://doctorfiles.example/docs/" + Mark + "-1.pdf\">View File</a>", row);
         }
 
         [Fact]
-        public void J07_ApprovingADoctorApprovesTheRowMailsTheDoctorAndDropsItFromTheList()
+        public void ApprovingADoctorApprovesTheRowMailsTheDoctorAndDropsItFromTheList()
         {
             var doctor = Doctor(DateTime.Now, Speciality());
             var email = (string)Scalar("SELECT EmailID FROM tblDoctors WHERE DoctorId = @p0", doctor);
             var browser = new Browser().SignIn();
             browser.Get("DoctorRegistrations.aspx");
-            var row = Row(browser.AsyncPostBack("UP_Today_Stats", C + "regStatsTimer"), "<td>" + doctor + "</td>");
+            var row = Row(browser.AsyncPostBack("UP_Today_Stats", ContentPrefix + "regStatsTimer"), "<td>" + doctor + "</td>");
             var link = Regex.Match(row, "__doPostBack\\(&#39;([^&]+lnkApprove)&#39;").Groups[1].Value;
 
             var html = browser.AsyncPostBack("UP_Today_Stats", link);
@@ -138,7 +138,7 @@ namespace QuadaVio.Tests
         [InlineData("PatientRegistrationReport", "tblPatients")]
         [InlineData("DoctorRegistrationReport", "tblDoctors")]
         [InlineData("HerbalRegistrationReport", "tblProfessionals")]
-        public void J08_J09_J10_ReportsFillTheGridAndDownloadExcelAndPdf(string report, string table)
+        public void ReportsFillTheGridAndDownloadExcelAndPdf(string report, string table)
         {
             var name = table == "tblPatients" ? "Pat" : table == "tblDoctors" ? "Doc" : "Herb";
             if (table == "tblPatients") Patient(DateTime.Now.AddDays(-5));
@@ -146,28 +146,28 @@ namespace QuadaVio.Tests
             else Herbal(DateTime.Now.AddDays(-5));
             var browser = new Browser().SignIn();
             browser.Get(report + ".aspx");
-            var period = new[] { C + "cbDaySelect", "One week" };
+            var period = new[] { ContentPrefix + "cbDaySelect", "One week" };
 
-            browser.AsyncPostBack("Analytic_Stats", C + "btnDaySearch", period);
-            Assert.Contains(name + Mark, browser.AsyncPostBack("Analytic_Stats", C + "regStatsTimer", period));
+            browser.AsyncPostBack("Analytic_Stats", ContentPrefix + "btnDaySearch", period);
+            Assert.Contains(name + Mark, browser.AsyncPostBack("Analytic_Stats", ContentPrefix + "regStatsTimer", period));
 
-            browser.PostBack(C + "btnExcelDownload", period);
+            browser.PostBack(ContentPrefix + "btnExcelDownload", period);
             Assert.Equal("application/vnd.ms-excel", browser.Response.Content.Headers.ContentType.MediaType);
             Assert.Contains(report + ".xls", browser.Response.Content.Headers.ContentDisposition.ToString());
             Assert.Contains(name + Mark, browser.Html);
 
-            browser.PostBack(C + "btnPdfDownload", period);
+            browser.PostBack(ContentPrefix + "btnPdfDownload", period);
             Assert.Equal("application/pdf", browser.Response.Content.Headers.ContentType.MediaType);
             Assert.Contains(report + ".pdf", browser.Response.Content.Headers.ContentDisposition.ToString());
             Assert.StartsWith("%PDF", browser.Html);
 
-            browser.PostBack(C + "btnPdfDownload", C + "cbDaySelect", "Today");
+            browser.PostBack(ContentPrefix + "btnPdfDownload", ContentPrefix + "cbDaySelect", "Today");
             Assert.StartsWith("%PDF", browser.Html);
             Assert.EndsWith("%%EOF\n", browser.Html);
         }
 
         [Fact]
-        public void J11_SearchAppointmentsFiltersByPeriodAndStatus()
+        public void SearchAppointmentsFiltersByPeriodAndStatus()
         {
             var speciality = Speciality();
             var patient = Patient(DateTime.Now);
@@ -176,10 +176,10 @@ namespace QuadaVio.Tests
             var pending = Appointment(patient, doctor, speciality, 1, DateTime.Now.AddDays(-2));
             var browser = new Browser().SignIn();
             browser.Get("SearchAppointments.aspx");
-            var fields = new[] { C + "cbDaySelect", "One week", C + "cbStatusSelect", "Cancelled" };
+            var fields = new[] { ContentPrefix + "cbDaySelect", "One week", ContentPrefix + "cbStatusSelect", "Cancelled" };
 
-            browser.AsyncPostBack("Analytic_Stats", C + "btnDaySearch", fields);
-            var html = browser.AsyncPostBack("Analytic_Stats", C + "regStatsTimer", fields);
+            browser.AsyncPostBack("Analytic_Stats", ContentPrefix + "btnDaySearch", fields);
+            var html = browser.AsyncPostBack("Analytic_Stats", ContentPrefix + "regStatsTimer", fields);
 
             var row = Row(html, "<td>" + cancelled + "</td>");
             Assert.Contains("<td>Pat" + Mark + " Lee</td>", row);
@@ -188,7 +188,7 @@ namespace QuadaVio.Tests
         }
 
         [Fact]
-        public void J12_ProfileShowsTheAdmin()
+        public void ProfileShowsTheAdmin()
         {
             var browser = new Browser().SignIn();
             Assert.Contains("<td>" + Browser.Admin + "</td>", browser.Get("ViewProfile.aspx"));
@@ -196,7 +196,7 @@ namespace QuadaVio.Tests
         }
 
         [Fact]
-        public void J13_TheMenuReachesEveryAdminPage()
+        public void TheMenuReachesEveryAdminPage()
         {
             var browser = new Browser().SignIn();
             var links = Regex.Matches(browser.Get("Dashboard.aspx"), "<li><a href=\"([^\"]+)\">").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
